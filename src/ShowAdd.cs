@@ -309,10 +309,10 @@ public class ShowAdd : MonoBehaviour
             UI_Manager.instance.isWatchVideoForDouble = false;
             UI_Manager.instance.gameScoreText.text = gamePlayScript.instance.pointsText.text;
         }
-        else if (GameManager.IsUserSecondChance)
+        else if (GameManager_1.IsUserSecondChance)
         {
             // Reloads gamePlayScene by name, so that scene must be in the build settings.
-            GameManager.isGameRestart = true;
+            GameManager_1.isGameRestart = true;
             PlayerPrefs.SetInt("isUserRewarded", 1);
             Application.LoadLevel("gamePlayScene");
         }
