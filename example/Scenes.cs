@@ -153,7 +153,7 @@ public static class Scenes
         var faceBone = Obj("faceBone", player);
         var characters = Many(3, i =>
         {
-            var character = Obj("character" + i, player);
+            var character = Obj("shooter" + i, player);
             character.AddComponent<Animator>();
             Obj("walk", character).AddComponent<Animator>().enabled = false;
             Obj("shoot", character).AddComponent<Animator>().enabled = false;

@@ -1,7 +1,7 @@
 // Own small replacement for the iTween tween library: MoveTo, ScaleTo, RotateTo, ShakeRotation and
 // Stop. A running tween is an iTween component on its object; each frame it moves the value by
 // Time.deltaTime, and at the end of each pass it calls the oncomplete method by name on the
-// target's scripts. Hash keys are matched without regard to case.
+// target's scripts. A new tween replaces one of the same kind on its object. Hash keys are matched without regard to case.
 using System;
 using System.Collections;
 using System.Linq;
@@ -42,6 +42,8 @@ public class iTween : MonoBehaviour
 
     static void Launch(GameObject target, Hashtable args, Kind kind)
     {
+        // As in iTween, a new tween replaces the running one of the same kind on its object.
+        foreach (var old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToList()) Destroy(old);
         var tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;

@@ -1,0 +1,25 @@
+using System;
+using Xunit;
+using static gamePlayScript;
+
+public class AbbreviationTests
+{
+    [Theory]
+    [InlineData(999f, "999")]
+    [InlineData(1234f, "1.23K")]
+    [InlineData(2500000f, "2.50M")]
+    [InlineData(3000000000f, "3.00B")]
+    public void Numbers_are_shortened_with_the_largest_unit_that_fits(float number, string text) =>
+        Assert.Equal(text, AbbrevationUtility.AbbreviateNumber_float(number));
+
+    [Theory]
+    [InlineData("1.23K", "1230")]
+    [InlineData("0.5K", "500")]
+    [InlineData("42", "42")]
+    public void K_texts_and_plain_numbers_read_back(string text, string number) =>
+        Assert.Equal(number, AbbrevationUtility.AbbreviateNumber_string(text));
+
+    [Fact]
+    public void M_texts_are_refused_by_int_parse() =>
+        Assert.Throws<FormatException>(() => AbbrevationUtility.AbbreviateNumber_string("2.50M"));
+}
