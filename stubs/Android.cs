@@ -38,7 +38,7 @@ namespace UnityEngine
 
         static string Describe(object value) => value is AndroidJavaObject o
             ? o.className + "(" + string.Join(", ", o.arguments.Select(Describe)) + ")" + string.Concat(o.calls.Select(c => " " + c.method + "(" + string.Join(", ", c.args.Select(Describe)) + ")"))
-            : "\"" + value + "\"";
+            : "\"" + value?.ToString().Replace("\n", "\\n") + "\"";
     }
 
     public class AndroidJavaClass : AndroidJavaObject
