@@ -407,7 +407,7 @@ public class UI_Manager : MonoBehaviour {
 		PlayerPrefs.SetInt("leftLevelNumber",PlayerPrefs.GetInt("leftLevelNumber")-1);
 		PlayerPrefs.SetInt("rightLevelNumber",PlayerPrefs.GetInt("rightLevelNumber")-1);
 
-		int score=int.Parse(gamePlayScript.instance.pointsText.text);
+		int score=int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(gamePlayScript.instance.pointsText.text));
 
 		PlayerPrefs.SetInt("gameScore",0);
 		GameManager_1.isGameRestart=true;

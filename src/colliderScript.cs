@@ -1021,15 +1021,15 @@ public class colliderScript : MonoBehaviour
         child2.transform.localScale = new Vector2(2f,2f);
 
 
-        if (int.Parse(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text) > 1)
+        if (int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text)) > 1)
         {
             gamePlayScript.instance.stonesCounter++;
             //stone hit count check if > 1 then do split ball into divided the countr
             child1.gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text;
             child2.gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text;
 
-            child1.gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = System.Convert.ToInt32(int.Parse(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text) / gamePlayScript.instance.stoneNextSplittingFactor).ToString();
-            child2.gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = System.Convert.ToInt32(int.Parse(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text) / gamePlayScript.instance.stoneNextSplittingFactor).ToString();
+            child1.gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = System.Convert.ToInt32(int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text)) / gamePlayScript.instance.stoneNextSplittingFactor).ToString();
+            child2.gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = System.Convert.ToInt32(int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text)) / gamePlayScript.instance.stoneNextSplittingFactor).ToString();
 
             child1.gameObject.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject.GetComponent<Text>().text = parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text;
             child2.gameObject.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject.GetComponent<Text>().text = parentObj.transform.GetChild(1).gameObject.GetComponent<Text>().text;
@@ -1074,7 +1074,7 @@ public class colliderScript : MonoBehaviour
             gamePlayScript.instance.stonesCounter--;
 
 
-            int value = int.Parse(parentObj.transform.GetChild(2).gameObject.GetComponent<Text>().text);
+            int value = int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(parentObj.transform.GetChild(2).gameObject.GetComponent<Text>().text));
             Debug.Log("VALUE: " + value);
             StartCoroutine(gamePlayScript.instance.increaseLevelBar(value,numBullet));
 

@@ -136,9 +136,9 @@ public class LevelTests
         Assert.Equal(1, GameManager_1.skipCounter);
     }
 
-    static Play CompleteLevel1(int endsBefore)
+    static Play CompleteLevel1(int endsBefore, params string[] saved)
     {
-        var play = Playing();
+        var play = Playing(saved);
         GameManager_1.skipCounter = endsBefore;
         for (int i = 0; i < 4; i++) play.Shoot().Run("wait 0.7");
         return play;
@@ -177,11 +177,23 @@ public class LevelTests
     }
 
     [Fact]
-    public void Restarting_a_completed_level_lowers_the_saved_numbers_once()
+    public void Restarting_a_completed_level_with_1000_coins_lowers_the_saved_numbers_once_and_reloads()
     {
-        using var play = CompleteLevel1(0).Run("click restartLevelBtn", "wait 0.5");
+        using var play = CompleteLevel1(0, "myCurrentScore=1000", "isUpgraded=1").Run("click restartLevelBtn", "wait 0.5");
         Assert.Equal(("1", "2"), (Game.leftLevelNumber.text, Game.rightLevelNumber.text));
+        Assert.Equal(3, play.Log.Split("Loaded scene 2").Length);
         Assert.True(Game.ControlFreakController.activeSelf);
+    }
+
+    [Fact]
+    public void A_stone_of_2000_or_more_splits_and_a_child_with_a_K_label_breaks_and_fills_the_bar()
+    {
+        using var play = Playing("isFirstTime=1", "leftLevelNumber=38", "rightLevelNumber=39", "isGameStartFirstTime=1",
+            "firePower=2500", "fireSpeedPower=6", "firingSpeed=0.3", "coinsEarningPower=1").Shoot();
+        Assert.Equal(2, play.Count("stone(Clone)"));
+        Assert.EndsWith("K", play.Obj("stoneCollider#1").transform.GetChild(2).GetComponent<Text>().text);
+        play.Shoot("stoneCollider#1").Run("wait 0.5");
+        Assert.Equal(0.1f, play.Fill("levelCompletedBar"), 2);
     }
 
     [Fact]
