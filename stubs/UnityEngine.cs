@@ -232,8 +232,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public int rebinds;
-        public void Rebind() => rebinds++;
+        public void Rebind() { }
     }
 
     public class ParticleSystem : Component
@@ -267,28 +266,26 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         public float gravityScale = 1f;
         public bool simulated = true;
 
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
 
         public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1f : Engine.FrameSeconds);
+            velocity += force * (mode == ForceMode2D.Impulse ? 1f : Engine.FrameSeconds);
     }
 
     public class Collider2D : Behaviour { public bool isTrigger; }
     public class CircleCollider2D : Collider2D { }
     public class BoxCollider2D : Collider2D { }
     public class PolygonCollider2D : Collider2D { }
-    public class Collider : Behaviour { public bool isTrigger; }
+    public class Collider : Behaviour { }
     public class BoxCollider : Collider { }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -370,7 +367,6 @@ namespace UnityEngine
         internal static bool mouseUp;
 
         public static Touch[] touches => touchList.ToArray();
-        public static int touchCount => touchList.Count;
         public static Vector3 mousePosition { get; internal set; }
 
         public static Touch GetTouch(int index)

@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     {
         float fill = 1f;
         public Sprite sprite;
-        public Color color = new Color(1, 1, 1, 1);
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
