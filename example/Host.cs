@@ -64,8 +64,9 @@ public static class Host
                     else Engine.AdResult = Parse<ShowResult>(w[1]);
                     break;
                 case "show":
-                    var found = Engine.Objects.Where(o => o.activeInHierarchy && o.name == w[1]).ToList();
-                    if (w[1].Contains('/') || w[1].Contains('#')) found = new List<GameObject> { Need(w[1]) };
+                    var found = w[1].Contains('/') || w[1].Contains('#')
+                        ? new List<GameObject> { Need(w[1]) }
+                        : Engine.Objects.Where(o => o.activeInHierarchy && o.name == w[1]).ToList();
                     if (found.Count == 0) Say($"no active object named {w[1]}");
                     foreach (var go in found) Say(Describe(go));
                     break;

@@ -249,7 +249,7 @@ namespace UnityEngine
         {
             playing = true;
             startTime = Time.time;
-            if (withChildren) foreach (var ps in Children()) { ps.playing = true; ps.startTime = Time.time; }
+            if (withChildren) foreach (var ps in Children()) ps.Play(false);
         }
 
         public void Stop() { playing = false; foreach (var ps in Children()) ps.playing = false; }

@@ -52,9 +52,8 @@ public class iTween : MonoBehaviour
         tween.loop = args["looptype"] is LoopType l ? l : LoopType.none;
         tween.from = tween.Current();
         Vector3 start = kind == Kind.Shake ? Vector3.zero : tween.from;
-        var amount = new Vector3(Get(args, "x", start.x), Get(args, "y", start.y), Get(args, "z", start.z));
-        tween.to = amount;
-        float distance = kind == Kind.Shake ? amount.magnitude : (amount - tween.from).magnitude;
+        tween.to = new Vector3(Get(args, "x", start.x), Get(args, "y", start.y), Get(args, "z", start.z));
+        float distance = (tween.to - start).magnitude;
         tween.duration = args.ContainsKey("speed") ? distance / Convert.ToSingle(args["speed"]) : args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
     }
 

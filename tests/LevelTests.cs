@@ -33,13 +33,11 @@ public class LevelTests
         Assert.Equal((health - 4).ToString(), value.text);
         for (int i = 1; i < (health + 3) / 4; i++) play.Shoot();
         Assert.Equal(2, play.Count("stone(Clone)"));
-        Assert.Equal(new[] { "leftChild", "rightChild" }, Engine().Where(o => o.name == "stoneCollider" && o.activeInHierarchy).Select(o => o.tag).OrderBy(t => t));
+        Assert.Equal(new[] { "leftChild", "rightChild" }, UnityStandIn.Engine.Objects.Where(o => o.name == "stoneCollider" && o.activeInHierarchy).Select(o => o.tag).OrderBy(t => t));
         Assert.Equal(0f, play.Fill("levelCompletedBar"));
         play.Shoot("stoneCollider#1").Run("wait 1");
         Assert.Equal(0.3f, play.Fill("levelCompletedBar"), 2);
     }
-
-    static System.Collections.Generic.IReadOnlyList<GameObject> Engine() => UnityStandIn.Engine.Objects;
 
     [Fact]
     public void Coin_power_16_drops_three_coins()
