@@ -423,6 +423,7 @@ public class SwipeDetector : MonoBehaviour
         applyingPanel.GetComponent<Animator>().enabled = false;
         isTouchEnable = true;
         isTouchEnable_itemLocked = true;
+        isTouchDisable = true;
     }
 
     public IEnumerator applyingTheme()
@@ -447,5 +448,6 @@ public class SwipeDetector : MonoBehaviour
         applyingPanel.GetComponent<Animator>().enabled = false;
         isTouchEnable_itemLocked = true;
         isTouchEnable = true;
+        isTouchDisable = true;
     }   
 }

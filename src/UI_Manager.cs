@@ -71,7 +71,7 @@ public class UI_Manager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		soundFlag = false;
+		soundFlag = PlayerPrefs.GetInt("soundValue") == 0;
 		quitFlag = true;
 	}
 

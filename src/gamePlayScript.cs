@@ -403,6 +403,8 @@ public class gamePlayScript : MonoBehaviour
         SwipeDetector.instance.isTouchEnable_itemLocked = true;
         SwipeDetector.instance.isTouchDisable = true;
         obj.SetActive(false);
+        selectionSceneEnable = backgoundsPanel.activeSelf;
+        isPlayerSelectionScene = playersPanel.activeSelf;
 
 
         if (obj.tag == "showWhiteText")

@@ -80,12 +80,12 @@ public class MenuTests
     }
 
     [Fact]
-    public void Sound_turns_off_and_on_and_is_saved()
+    public void Sound_saved_off_turns_on_then_off_and_is_saved()
     {
-        using var play = Menu("soundValue=1").Run("click settingsButton", "click soundBtn");
-        Assert.Equal((0, 0f, "soundOff"), (Pref("soundValue"), AudioListener.volume, play.Get<Image>("soundBtn").sprite.name));
-        play.Run("click soundBtn");
+        using var play = Menu("soundValue=0").Run("click settingsButton", "click soundBtn");
         Assert.Equal((1, 1f, "soundOn"), (Pref("soundValue"), AudioListener.volume, play.Get<Image>("soundBtn").sprite.name));
+        play.Run("click soundBtn");
+        Assert.Equal((0, 0f, "soundOff"), (Pref("soundValue"), AudioListener.volume, play.Get<Image>("soundBtn").sprite.name));
     }
 
     [Fact]
@@ -138,7 +138,7 @@ public class MenuTests
         Assert.Equal(1, Pref("EnvironmentIndex"));
         Assert.True(play.Active("environment2") && !play.Active("environment1"));
 
-        play.Run("click backgroundCloseBtn", "click backgroundsBtn", "touch began 600 300", "wait 0.02", "touch moved 300 300", "wait 0.3", "touch ended 300 300", "wait 0.1");
+        play.Run("touch began 600 300", "wait 0.02", "touch moved 300 300", "wait 0.3", "touch ended 300 300", "wait 0.1");
         Assert.Equal(2, Game.index);
         play.Run("click backgroundUnlock3", "click buyEnvironmentBtn");
         Assert.True(Game.excuseDialog.activeSelf);
@@ -159,12 +159,24 @@ public class MenuTests
         play.Run("click characterUnlock2", "click buyPlayerBtn", "wait 2.1");
         Assert.Equal((50, 1, 1), (Pref("myCurrentScore"), Pref("character2"), Pref("playerIndex")));
         Assert.True(play.Active("shooter2") && !play.Active("shooter1"));
-        play.Run("click characterCloseBtn", "click playersBtn", "key B", "wait 0.3", "click characterUnlock3", "click buyPlayerBtn");
+        play.Run("key B", "wait 0.3", "click characterUnlock3", "click buyPlayerBtn");
         Assert.True(Game.excuseDialog.activeSelf);
         Assert.Equal((0, 50), (Pref("character3"), Pref("myCurrentScore")));
         play.Run("click excuseCloseBtn", "click characterCloseBtn", "click playBtn", "wait 1");
         Assert.Equal("shooter2", gameController.instance.shootingPlayer.name);
         Assert.Equal("idle2", play.Get<Animator>("shooter2").runtimeAnimatorController.name);
+    }
+
+    [Fact]
+    public void Closing_a_selection_panel_ends_its_selection()
+    {
+        using (var play = Menu().Run("click playersBtn", "click characterCloseBtn", "click backgroundsBtn",
+            "touch began 900 900", "wait 0.1", "touch ended 500 900", "wait 0.3"))
+            Assert.Equal((0f, 0f), (Game.backGrounds[1].transform.localPosition.x, Game.players[0].transform.localPosition.x));
+        using var playing = Menu("background2=1").Run("click backgroundsBtn", "click backgroundCloseBtn", "click playBtn", "wait 1",
+            "touch began 600 300", "wait 0.1", "touch moved 200 300", "wait 0.1", "touch ended 200 300", "wait 2.5");
+        Assert.True(playing.Active("environment1") && !playing.Active("environment2"));
+        Assert.Equal(0, Pref("EnvironmentIndex"));
     }
 
     [Fact]
@@ -217,8 +229,8 @@ public class MenuTests
     [Fact]
     public void Share_sends_the_name_and_link_in_an_Android_intent()
     {
-        using var play = Menu().Run("click settingsButton", "click shareBtn");
-        string line = play.Log.Split('\n').Single(l => l.StartsWith("startActivity:"));
+        using var play = Menu().Run("click settingsButton", "click shareBtn", "click shareBtn");
+        string line = play.Log.Split('\n').Last(l => l.StartsWith("startActivity:"));
         Assert.Contains("createChooser(android.content.Intent() setAction(\"android.content.Intent.ACTION_SEND\") setType(\"text/plain\")", line);
         Assert.Contains("putExtra(\"android.content.Intent.EXTRA_SUBJECT\", \"Stone Shooter\")", line);
         Assert.Contains("putExtra(\"android.content.Intent.EXTRA_TEXT\", \"Stone Shooter\\nhttps://example.com/stone-shooter\")", line);
