@@ -64,10 +64,11 @@ public static class Host
                     else Engine.AdResult = Parse<ShowResult>(w[1]);
                     break;
                 case "show":
-                    var found = w[1].Contains('/') || w[1].Contains('#')
-                        ? new List<GameObject> { Need(w[1]) }
-                        : Engine.Objects.Where(o => o.activeInHierarchy && o.name == w[1]).ToList();
-                    if (found.Count == 0) Say($"no active object named {w[1]}");
+                    string name = line.Trim().Substring(4).Trim();
+                    var found = name.Contains('/') || name.Contains('#')
+                        ? new List<GameObject> { Need(name) }
+                        : Engine.Objects.Where(o => o.activeInHierarchy && o.name == name).ToList();
+                    if (found.Count == 0) Say($"no active object named {name}");
                     foreach (var go in found) Say(Describe(go));
                     break;
                 case "prefs":
@@ -97,6 +98,7 @@ public static class Host
         if (go.GetComponent<Image>() is Image image) parts.Add($"image fill {image.fillAmount:0.###} sprite {image.sprite?.name} {(image.enabled ? "enabled" : "disabled")}");
         if (go.GetComponent<Button>() is Button button) parts.Add(button.interactable ? "interactable" : "not interactable");
         if (go.GetComponent<Animator>() is Animator animator) parts.Add($"animator {(animator.enabled ? "enabled" : "disabled")} {animator.runtimeAnimatorController?.name}");
+        if (go.GetComponent<Collider2D>() is Collider2D collider) parts.Add($"{collider.GetType().Name} {(collider.enabled ? "enabled" : "disabled")}{(collider.isTrigger ? " trigger" : "")}");
         if (go.GetComponent<Rigidbody2D>() is Rigidbody2D body) parts.Add($"gravity {body.gravityScale} {(body.simulated ? "simulated" : "frozen")}");
         if (t.childCount > 0) parts.Add("children [" + string.Join(", ", Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name)) + "]");
         return string.Join("; ", parts);
