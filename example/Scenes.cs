@@ -299,7 +299,7 @@ public static class Scenes
             {
                 var item = Obj(kind + i, panel, i <= 2, null, (i - 1) * 1125, 0);
                 Picture("preview", item);
-                Picture("lock", item);
+                Picture("lock", item).enabled = i > 1;
                 return item;
             });
             unlockButtons = Many(3, i =>
