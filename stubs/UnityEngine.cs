@@ -80,7 +80,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public T[] GetComponentsInChildren<T>()
@@ -212,11 +211,8 @@ namespace UnityEngine
     {
         public static Camera main
         {
-            get
-            {
-                var camera = Engine.Objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
-                return camera ?? new GameObject("Main Camera").AddComponent<Camera>();
-            }
+            get => Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
+                .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) =>
@@ -279,8 +275,7 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D { }
     public class BoxCollider2D : Collider2D { }
     public class PolygonCollider2D : Collider2D { }
-    public class Collider : Behaviour { }
-    public class BoxCollider : Collider { }
+    public class BoxCollider : Behaviour { }
 
     public class Collision2D
     {
@@ -381,7 +376,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
