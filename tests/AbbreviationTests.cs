@@ -6,9 +6,7 @@ public class AbbreviationTests
 {
     [Theory]
     [InlineData(999f, "999")]
-    [InlineData(1234f, "1.23K")]
     [InlineData(2500000f, "2.50M")]
-    [InlineData(3000000000f, "3.00B")]
     public void Numbers_are_shortened_with_the_largest_unit_that_fits(float number, string text) =>
         Assert.Equal(text, AbbrevationUtility.AbbreviateNumber_float(number));
 

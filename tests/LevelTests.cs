@@ -59,7 +59,7 @@ public class LevelTests
     {
         using var play = Playing("myCurrentScore=1000", "isUpgraded=1").Shoot().Run("hit coin player");
         Assert.Equal(1005, Pref("myCurrentScore"));
-        Assert.Equal(gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(1015), play.Text("pointsText"));
+        Assert.Equal("1.02K", play.Text("pointsText"));
     }
 
     [Fact]
@@ -83,9 +83,11 @@ public class LevelTests
     public void After_game_over_stones_reaching_the_ground_stop_for_a_second()
     {
         using var play = Playing().Run("offline", "wait 2.7", "hit stoneCollider#1 player", "wait 0.02", "hit stoneCollider#2 bottomBoundary", "wait 0.02");
-        Assert.All(Game.canvasPanelObj.transform.GetComponentsInChildren<Rigidbody2D>(), body => Assert.False(body.simulated));
+        var bodies = Game.canvasPanelObj.transform.GetComponentsInChildren<Rigidbody2D>();
+        Assert.Equal(2, bodies.Length);
+        Assert.All(bodies, body => Assert.False(body.simulated));
         play.Run("wait 1");
-        Assert.All(Game.canvasPanelObj.transform.GetComponentsInChildren<Rigidbody2D>(), body => Assert.True(body.simulated));
+        Assert.All(bodies, body => Assert.True(body.simulated));
     }
 
     [Fact]

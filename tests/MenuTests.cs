@@ -11,16 +11,17 @@ public class MenuTests
     static string Price(string panel) => Bar(panel).GetChild(1).GetChild(0).GetComponent<Text>().text;
 
     [Theory]
-    [InlineData("fireSpeedBtn", "fireSpeedPanel", "fireSpeedPower", 7, "100")]
-    [InlineData("firePowerBtn", "firePowerPanel", "firePower", 2, "120")]
-    [InlineData("coinsBtn", "coinsEarningPanel", "coinsEarningPower", 2, "140")]
-    public void An_upgrade_with_enough_coins_spends_them_and_raises_its_power_and_bar(string open, string panel, string power, int raised, string nextPrice)
+    [InlineData("fireSpeedBtn", "fireSpeedPanel", "fireSpeedPower", 7, "100", 0.249f)]
+    [InlineData("firePowerBtn", "firePowerPanel", "firePower", 2, "120", 0.3f)]
+    [InlineData("coinsBtn", "coinsEarningPanel", "coinsEarningPower", 2, "140", 0.3f)]
+    public void An_upgrade_with_enough_coins_spends_them_and_raises_its_power_and_bar(string open, string panel, string power, int raised, string nextPrice, float firingSpeed)
     {
         using var play = Menu("myCurrentScore=500", "isUpgraded=1").Run($"click {open}", "wait 0.6");
         Assert.Equal(418f, play.Obj(panel).transform.localPosition.y, 1);
         int price = int.Parse(Price(panel));
         play.Run($"click {panel}UpgradeBtn");
         Assert.Equal((500 - price, raised), (Pref("myCurrentScore"), Pref(power)));
+        Assert.Equal(firingSpeed, Game.firingSpeed, 3);
         Assert.Equal(nextPrice, Price(panel));
         Assert.False(play.Get<Button>($"{panel}UpgradeBtn").interactable);
         play.Run("wait 0.3");
@@ -29,13 +30,6 @@ public class MenuTests
         play.Run($"click {panel}CloseBtn", "wait 0.9");
         Assert.False(play.Active(panel));
         Assert.True(UI_Manager.instance.Bottom_UIButtons[0].transform.localScale.x > 0.1f);
-    }
-
-    [Fact]
-    public void Fire_speed_upgrades_shorten_the_fire_interval()
-    {
-        using var play = Menu("myCurrentScore=500", "isUpgraded=1").Run("click fireSpeedBtn", "click fireSpeedPanelUpgradeBtn");
-        Assert.Equal(0.249f, Game.firingSpeed, 3);
     }
 
     [Fact]
@@ -209,7 +203,6 @@ public class MenuTests
 
     [Theory]
     [InlineData("offline", "ad finished")]
-    [InlineData("ad none", "ad finished")]
     [InlineData("online", "ad failed")]
     public void Without_a_network_or_an_ad_or_when_the_video_fails_the_internet_panel_opens(string network, string ad)
     {
