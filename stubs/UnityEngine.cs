@@ -209,11 +209,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get => Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
-                .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-        }
+        public static Camera main => Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
+            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         public Vector3 ScreenToWorldPoint(Vector3 position) =>
             new Vector3(position.x - Engine.ScreenWidth / 2f, position.y - Engine.ScreenHeight / 2f, position.z);
