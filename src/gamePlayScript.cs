@@ -211,21 +211,20 @@ public class gamePlayScript : MonoBehaviour
         {
 
             int myri;
-            if (number.Contains("K"))
+            var abbrevation = abbrevations.FirstOrDefault(pair => number.Contains(pair.Value));
+            if (abbrevation.Value != null)
             {
-                // Reverses the K form only: "1.23K" becomes 1230, so a value shown as K loses
-                // everything past two decimals (1234 reads back as 1230). Text with an M or B
-                // suffix is not expanded here and goes straight to int.Parse, which accepts only
-                // plain integers.
-                string[] splitString = number.Split('K');
-                if ((float.Parse(splitString[0]) * 1000f) >= 1000)
+                // Reverses the K, M and B forms: "1.23K" becomes 1230 and "2.50M" 2500000, so an
+                // abbreviated value loses everything past two decimals (1234 reads back as 1230).
+                string[] splitString = number.Split(abbrevation.Value[0]);
+                if ((float.Parse(splitString[0]) * abbrevation.Key) >= 1000)
                 {
-                    myri = Convert.ToInt32(float.Parse(splitString[0]) * 1000f);
+                    myri = Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key);
                     return myri.ToString();
                 }
                 else
                 {
-                    myri = Convert.ToInt32(float.Parse(splitString[0]) * 1000f);
+                    myri = Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key);
                     return myri.ToString();
                 }
             }

@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 using static gamePlayScript;
 
@@ -13,11 +12,8 @@ public class AbbreviationTests
     [Theory]
     [InlineData("1.23K", "1230")]
     [InlineData("0.5K", "500")]
+    [InlineData("2.50M", "2500000")]
     [InlineData("42", "42")]
-    public void K_texts_and_plain_numbers_read_back(string text, string number) =>
+    public void Abbreviated_texts_and_plain_numbers_read_back(string text, string number) =>
         Assert.Equal(number, AbbrevationUtility.AbbreviateNumber_string(text));
-
-    [Fact]
-    public void M_texts_are_refused_by_int_parse() =>
-        Assert.Throws<FormatException>(() => AbbrevationUtility.AbbreviateNumber_string("2.50M"));
 }
