@@ -117,12 +117,16 @@ public class gameController : MonoBehaviour
         {
             GameController.transform.localPosition = new Vector2(-637, GameController.transform.localPosition.y);
         }
+        if (Input.touchCount == 0)
+        {
+            return;
+        }
         if (Input.GetTouch(0).phase == TouchPhase.Stationary && !gamePlayScript.instance.gameOverFlag)
         {
             shootingAnimation.enabled = true;
             walkingAnimation.enabled = false;
         }
-        if (Input.GetTouch(0).phase != TouchPhase.Moved)
+        if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Stationary)
         {
             walkingAnimation.enabled = false;
             shootingAnimation.enabled = true;
@@ -215,7 +219,7 @@ public class gameController : MonoBehaviour
                 chrRotation = 0;
             }
         }
-        else
+        else if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Stationary && !gamePlayScript.instance.gameOverFlag)
             {

@@ -359,6 +359,7 @@ namespace UnityEngine
         internal static bool mouseUp;
 
         public static Touch[] touches => touchList.ToArray();
+        public static int touchCount => touchList.Count;
         public static Vector3 mousePosition { get; internal set; }
 
         public static Touch GetTouch(int index)

@@ -98,6 +98,7 @@ public class PlayTests
         Assert.Equal(4, play.Count("bullet(Clone)"));
         play.Run("touch ended 600 300", "wait 2.5");
         Assert.Equal(0, play.Count("bullet(Clone)"));
+        Assert.DoesNotContain("Index out of bounds", play.Log);
     }
 
     [Theory]
