@@ -158,7 +158,7 @@ public class ShowAdd : MonoBehaviour
             if (Advertisement.IsReady("rewardedVideo"))
             {
                 // These flags are set before the video plays, so they stay set even if it is
-                // skipped or fails.
+                // skipped or fails; HandleShowResult then ends the run.
                 PlayerPrefs.SetInt("videoShowed", 1);
                 gamePlayScript.instance.isUserRewarded = true;
                 gamePlayScript.instance.secondChanceDialog.SetActive(false);
@@ -247,7 +247,13 @@ public class ShowAdd : MonoBehaviour
     /// </summary>
     void HandleShowResult(ShowResult result)
     {
-     
+        // A second-chance video that is skipped or fails grants nothing: the run ends as if the
+        // offer had been skipped.
+        if (isSecondChanceGet && result != ShowResult.Finished)
+        {
+            GameManager_1.IsUserSecondChance = isSecondChanceGet = false;
+            gamePlayScript.instance.secondChanceSkipBtnFun(gamePlayScript.instance.secondChanceDialog);
+        }
         switch (result)
         {
             case ShowResult.Finished:

@@ -128,6 +128,15 @@ public class LevelTests
     }
 
     [Fact]
+    public void A_skipped_second_chance_video_ends_the_run_and_a_restart_starts_afresh()
+    {
+        using var play = Playing().Shoot().Run("wait 2.7", "ad skipped", "hit stoneCollider player", "wait 0.5", "click secondChaceVideoBtn", "wait 0.1");
+        Assert.True(Game.gameOverDialog.activeSelf);
+        play.Run("click restartBtn", "wait 1");
+        Assert.Equal((0f, "0"), (play.Fill("levelCompletedBar"), play.Text("bulletHittingText")));
+    }
+
+    [Fact]
     public void Skipping_the_second_chance_opens_the_panel()
     {
         using var play = Playing().Run("hit stoneCollider player", "wait 0.5", "click secondChanceSkipBtn", "wait 0.1");
@@ -199,7 +208,7 @@ public class LevelTests
     [Fact]
     public void Home_goes_back_to_the_menu()
     {
-        using var play = Playing().Run("hit stoneCollider player", "offline", "wait 0.5", "click gameOverHomeBtn", "wait 1");
+        using var play = Playing("myCurrentScore=2500000", "isUpgraded=1").Run("hit stoneCollider player", "offline", "wait 0.5", "click gameOverHomeBtn", "wait 1");
         Assert.False(GameManager_1.isGameRestart);
         Assert.False(Game.ControlFreakController.activeSelf);
         Assert.True(Game.playBtn.transform.localScale.x > 0);
