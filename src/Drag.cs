@@ -19,7 +19,7 @@ public class Drag : MonoBehaviour {
 
     void OnMouseDown()
     {
-        GameManager_1.Instance.is_old_position = this.gameObject.transform.position;
+        GameManager.Instance.is_old_position = this.gameObject.transform.position;
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
         if (ActionDownEvent != null) { ActionDownEvent(); }
        
@@ -36,7 +36,7 @@ public class Drag : MonoBehaviour {
 
     void OnMouseUp()
     {
-        this.gameObject.transform.position = GameManager_1.Instance.is_old_position;
+        this.gameObject.transform.position = GameManager.Instance.is_old_position;
         if (ActionUpEvent != null) { ActionUpEvent(); }
 
     }

@@ -251,7 +251,7 @@ public class ShowAdd : MonoBehaviour
         // offer had been skipped.
         if (isSecondChanceGet && result != ShowResult.Finished)
         {
-            GameManager_1.IsUserSecondChance = isSecondChanceGet = false;
+            GameManager.IsUserSecondChance = isSecondChanceGet = false;
             gamePlayScript.instance.secondChanceSkipBtnFun(gamePlayScript.instance.secondChanceDialog);
         }
         switch (result)
@@ -315,10 +315,10 @@ public class ShowAdd : MonoBehaviour
             UI_Manager.instance.isWatchVideoForDouble = false;
             UI_Manager.instance.gameScoreText.text = gamePlayScript.instance.pointsText.text;
         }
-        else if (GameManager_1.IsUserSecondChance)
+        else if (GameManager.IsUserSecondChance)
         {
             // Reloads gamePlayScene by name, so that scene must be in the build settings.
-            GameManager_1.isGameRestart = true;
+            GameManager.isGameRestart = true;
             PlayerPrefs.SetInt("isUserRewarded", 1);
             Application.LoadLevel("gamePlayScene");
         }

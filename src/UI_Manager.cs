@@ -392,7 +392,7 @@ public class UI_Manager : MonoBehaviour {
 
 	public void restartTheGame()
 	{
-		GameManager_1.isGameRestart=true;
+		GameManager.isGameRestart=true;
 		int score=int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(gamePlayScript.instance.pointsText.text));
 
 		PlayerPrefs.SetInt("gameScore",0);
@@ -410,14 +410,14 @@ public class UI_Manager : MonoBehaviour {
 		int score=int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(gamePlayScript.instance.pointsText.text));
 
 		PlayerPrefs.SetInt("gameScore",0);
-		GameManager_1.isGameRestart=true;
+		GameManager.isGameRestart=true;
 		Application.LoadLevel("gamePlayScene");
 	}
 
 	public void nextLevelFun()
 	{
-		GameManager_1.isGameRestart=true;
-		GameManager_1.isNextLevelStarted=true;
+		GameManager.isGameRestart=true;
+		GameManager.isNextLevelStarted=true;
 		Application.LoadLevel("gamePlayScene");
 	}
 

@@ -293,7 +293,7 @@ public class gamePlayScript : MonoBehaviour
 
     void Start()
     {
-        if (!GameManager_1.isGameRestart)
+        if (!GameManager.isGameRestart)
         {
             selectionBGFlag = false;
             if (PlayerPrefs.GetInt("isFirstTime") == 0)
@@ -369,10 +369,10 @@ public class gamePlayScript : MonoBehaviour
             title.transform.localScale = new Vector3(0f, 0f, 0f);
             // After a second-chance video, the bar fill and hit count saved at game over are put
             // back before play resumes.
-            if (GameManager_1.IsUserSecondChance)
+            if (GameManager.IsUserSecondChance)
             {
-                levelCompletedBar.fillAmount = GameManager_1.currentLevelOfLevelbar;
-                bulletHittingText.text = GameManager_1.bulletHittingPoint.ToString();
+                levelCompletedBar.fillAmount = GameManager.currentLevelOfLevelbar;
+                bulletHittingText.text = GameManager.bulletHittingPoint.ToString();
 
             }
             startGameBtn();
@@ -467,11 +467,11 @@ public class gamePlayScript : MonoBehaviour
             gameObj.SetActive(false);
             gameObj.transform.position = UI_Manager.instance.settingsButton.transform.position;
         }
-        if (!GameManager_1.isNextLevelStarted)
+        if (!GameManager.isNextLevelStarted)
         {
-            if (GameManager_1.IsUserSecondChance)
+            if (GameManager.IsUserSecondChance)
             {
-                GameManager_1.IsUserSecondChance = false;
+                GameManager.IsUserSecondChance = false;
                 pointsText.text = AbbrevationUtility.AbbreviateNumber_float(PlayerPrefs.GetInt("myCurrentScore"));
             }
             else
@@ -483,7 +483,7 @@ public class gamePlayScript : MonoBehaviour
         {
             pointsText.text = AbbrevationUtility.AbbreviateNumber_float(PlayerPrefs.GetInt("myCurrentScore"));
             bulletHittingText.text = PlayerPrefs.GetInt("bulletHittingText").ToString();
-            GameManager_1.isNextLevelStarted = false;
+            GameManager.isNextLevelStarted = false;
         }
 
 
@@ -694,7 +694,7 @@ public class gamePlayScript : MonoBehaviour
 
     public void homeBtnFun()
     {
-        GameManager_1.isGameRestart = false;
+        GameManager.isGameRestart = false;
         // isGameRestart is set to false so the reloaded scene's Start takes the menu branch
         // instead of starting play straight away.
         int points = int.Parse(AbbrevationUtility.AbbreviateNumber_string(pointsText.text));
@@ -837,13 +837,13 @@ public class gamePlayScript : MonoBehaviour
     IEnumerator showGameOVerDialog()
     {
         isGameOver = true;
-        // Score and bar fill are stored in GameManager_1 before anything else, because the
+        // Score and bar fill are stored in GameManager before anything else, because the
         // restarted scene's Start restores them from there when IsUserSecondChance is set.
-        GameManager_1.bulletHittingPoint = int.Parse(bulletHittingText.text);
+        GameManager.bulletHittingPoint = int.Parse(bulletHittingText.text);
         // bulletHittingText holds a plain integer, so this goes through the int.Parse branch of
         // AbbreviateNumber_string.
-        GameManager_1.currentGameScore = int.Parse(AbbrevationUtility.AbbreviateNumber_string(bulletHittingText.text));
-        GameManager_1.currentLevelOfLevelbar = levelCompletedBar.fillAmount;
+        GameManager.currentGameScore = int.Parse(AbbrevationUtility.AbbreviateNumber_string(bulletHittingText.text));
+        GameManager.currentLevelOfLevelbar = levelCompletedBar.fillAmount;
         gameController.instance.shootingAnimation.enabled = false;
         gameController.instance.sparkParticles.Stop();
         gameController.instance.walkingAnimation.enabled = false;
@@ -917,8 +917,8 @@ public class gamePlayScript : MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         // An interstitial plays on every second counted event (counts 2, 4, 6...) unless BuyAds is
         // 1.
-        GameManager_1.skipCounter++;
-        if (GameManager_1.skipCounter % 2 == 0)
+        GameManager.skipCounter++;
+        if (GameManager.skipCounter % 2 == 0)
         {
             if (PlayerPrefs.GetInt("BuyAds") != 1)
             {
@@ -934,7 +934,7 @@ public class gamePlayScript : MonoBehaviour
     public void showVideoForSecondChance()
     {
         isSecondChanceAvail = true;
-        GameManager_1.IsUserSecondChance = true;
+        GameManager.IsUserSecondChance = true;
         // StopCoroutine is given a fresh enumerator here; the isSecondChanceAvail flag set above
         // is what ends the running countdown.
         StopCoroutine(startVideoBtnLifeTime());
@@ -973,8 +973,8 @@ public class gamePlayScript : MonoBehaviour
 
         // On timeout the counter advances here, and showGameOverPanel advances it once more, so a
         // timed-out offer moves skipCounter by two.
-        GameManager_1.skipCounter++;
-        if (GameManager_1.skipCounter % 2 == 0)
+        GameManager.skipCounter++;
+        if (GameManager.skipCounter % 2 == 0)
         {
             if (PlayerPrefs.GetInt("BuyAds") != 1)
             {
@@ -1058,8 +1058,8 @@ public class gamePlayScript : MonoBehaviour
             gameStartParticles.Play();
             gameController.instance.shootingPlayer.transform.parent.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
             GameControllerScript.GetComponent<gameController>().enabled = false;
-            GameManager_1.skipCounter++;
-            if (GameManager_1.skipCounter % 2 == 0)
+            GameManager.skipCounter++;
+            if (GameManager.skipCounter % 2 == 0)
             {
                 if (PlayerPrefs.GetInt("BuyAds") != 1)
                 {
@@ -1072,7 +1072,7 @@ public class gamePlayScript : MonoBehaviour
 
             // The rate-us dialog appears on multiples of 3 only when this pass did not reach the
             // ad branch: counts 3 and 9 show it, 6 and 12 do not.
-            if (GameManager_1.skipCounter % 3 == 0 && !isAdShow)
+            if (GameManager.skipCounter % 3 == 0 && !isAdShow)
             {
                 UI_Manager.instance.rateUsBtn(rateUsDialog);
             }

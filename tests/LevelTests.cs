@@ -112,7 +112,7 @@ public class LevelTests
         Assert.InRange(fill, 0.01f, 0.99f);
         play.Run("wait 10");
         Assert.True(!Game.secondChanceDialog.activeSelf && Game.gameOverDialog.activeSelf);
-        Assert.Equal(2, GameManager_1.skipCounter);
+        Assert.Equal(2, GameManager.skipCounter);
     }
 
     [Fact]
@@ -142,13 +142,13 @@ public class LevelTests
         using var play = Playing().Run("hit stoneCollider player", "wait 0.5", "click secondChanceSkipBtn", "wait 0.1");
         Assert.True(!Game.secondChanceDialog.activeSelf && Game.gameOverDialog.activeSelf);
         play.Run("wait 10");
-        Assert.Equal(1, GameManager_1.skipCounter);
+        Assert.Equal(1, GameManager.skipCounter);
     }
 
     static Play CompleteLevel1(int endsBefore, params string[] saved)
     {
         var play = Playing(saved);
-        GameManager_1.skipCounter = endsBefore;
+        GameManager.skipCounter = endsBefore;
         for (int i = 0; i < 4; i++) play.Shoot().Run("wait 0.7");
         return play;
     }
@@ -209,7 +209,7 @@ public class LevelTests
     public void Home_goes_back_to_the_menu()
     {
         using var play = Playing("myCurrentScore=2500000", "isUpgraded=1").Run("hit stoneCollider player", "offline", "wait 0.5", "click gameOverHomeBtn", "wait 1");
-        Assert.False(GameManager_1.isGameRestart);
+        Assert.False(GameManager.isGameRestart);
         Assert.False(Game.ControlFreakController.activeSelf);
         Assert.True(Game.playBtn.transform.localScale.x > 0);
     }

@@ -20,8 +20,8 @@ public sealed class Play : IDisposable
     public Play(string[] saved, string marker = "stone-shooter-1")
     {
         File.WriteAllLines(prefsPath, new[] { "String\tinitial\t" + marker }.Concat(saved.Select(s => (s.Contains('.') ? "Single\t" : "Int32\t") + s.Replace('=', '\t'))));
-        GameManager_1.isLevelStarted = GameManager_1.isGameRestart = GameManager_1.isNextLevelStarted = GameManager_1.IsUserSecondChance = false;
-        GameManager_1.skipCounter = 0;
+        GameManager.isLevelStarted = GameManager.isGameRestart = GameManager.isNextLevelStarted = GameManager.IsUserSecondChance = false;
+        GameManager.skipCounter = 0;
         CFX_Demo_RotateCamera.rotating = true;
         Engine.Output = Console;
         Host.Start(prefsPath, 7);

@@ -4,13 +4,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static UnityEngine.Rendering.VirtualTexturing.Debugging;
 
-public class GameManager_1
+public class GameManager
 {
     /// <summary>
     /// Runs once before the class is first used; fields not set here keep their defaults of zero or
     /// false.
     /// </summary>
-    static GameManager_1()
+    static GameManager()
     {
         isLevelStarted = false;
         isGameRestart = false;
@@ -18,22 +18,22 @@ public class GameManager_1
         skipCounter = 0;
     }
 
-    private static GameManager_1 instance;
+    private static GameManager instance;
 
-    private GameManager_1()
+    private GameManager()
     {
 
     }
     /// <summary>
     /// Only is_old_position lives on this instance; all other state is static.
     /// </summary>
-    public static GameManager_1 Instance
+    public static GameManager Instance
     {
         get
         {
             if (instance == null)
             {
-                instance = new GameManager_1();
+                instance = new GameManager();
             }
             return instance;
 
