@@ -28,7 +28,7 @@ public class Drag : MonoBehaviour {
     void OnMouseDrag()
     {
         Vector2 mainPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        Vector2 screenPos = Camera.main.ScreenToWorldPoint((Vector3)mainPos) + offset;
+        Vector2 screenPos = Camera.main.ScreenToWorldPoint(mainPos) + offset;
         transform.position = screenPos;
 
         if (ActionMoveEvent != null) { ActionMoveEvent(); }

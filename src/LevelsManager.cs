@@ -53,7 +53,7 @@ public class LevelsManager: MonoBehaviour {
 		}
 		else{
 			fireSpeedIndex = PlayerPrefs.GetInt("getFireSpeedIndex");
-			UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(fireSpeedPoints[fireSpeedIndex]).ToString();
+			UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(fireSpeedPoints[fireSpeedIndex]);
 			UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = PlayerPrefs.GetInt("getFireSpeedIndex") * 0.05f; 
 			UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = (PlayerPrefs.GetInt("getFireSpeedIndex") * 0.05f * 100).ToString() +" %";
 		}
@@ -68,7 +68,7 @@ public class LevelsManager: MonoBehaviour {
 		}
 		else{
 			firePowerIndex = PlayerPrefs.GetInt("getFirePowerIndex");
-			UI_Manager.instance.firePowerBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(firePowerPoints[firePowerIndex]).ToString();
+			UI_Manager.instance.firePowerBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(firePowerPoints[firePowerIndex]);
 			UI_Manager.instance.firePowerBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = PlayerPrefs.GetInt("getFirePowerIndex") * 0.05f; 
 			UI_Manager.instance.firePowerBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = (PlayerPrefs.GetInt("getFirePowerIndex") * 0.05f * 100).ToString() +" %";
 		}
@@ -83,7 +83,7 @@ public class LevelsManager: MonoBehaviour {
 		}
 		else{
 			coinsEarningIndex = PlayerPrefs.GetInt("getCoinEarningIndex");
-			UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(coinsEarningPoints[coinsEarningIndex]).ToString();
+			UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(coinsEarningPoints[coinsEarningIndex]);
 			UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = PlayerPrefs.GetInt("getCoinEarningIndex") * 0.05f; 
 			UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(1).gameObject.GetComponent<Text>().text = (PlayerPrefs.GetInt("getCoinEarningIndex") * 0.05f * 100).ToString() +" %";
 		}
@@ -112,7 +112,7 @@ public class LevelsManager: MonoBehaviour {
 			}
 			if(PlayerPrefs.GetInt("getCoinEarningIndex") != coinsEarningPoints.Count){
 				coinsEarningIndex = PlayerPrefs.GetInt("getCoinEarningIndex");
-				UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(coinsEarningPoints[PlayerPrefs.GetInt("getCoinEarningIndex")]).ToString();
+				UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(coinsEarningPoints[PlayerPrefs.GetInt("getCoinEarningIndex")]);
 				float LevelBarCurrentValue = UI_Manager.instance.coinEarningBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount;
 				PlayerPrefs.SetInt("coinsEarningPower",gamePlayScript.instance.coinsPower + 1);
 				gamePlayScript.instance.coinsPower = gamePlayScript.instance.coinsPower + 1;
@@ -171,7 +171,7 @@ public class LevelsManager: MonoBehaviour {
 			}
 			if(PlayerPrefs.GetInt("getFirePowerIndex") != firePowerPoints.Count){
 				firePowerIndex = PlayerPrefs.GetInt("getFirePowerIndex");
-				UI_Manager.instance.firePowerBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(firePowerPoints[PlayerPrefs.GetInt("getFirePowerIndex")]).ToString();
+				UI_Manager.instance.firePowerBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(firePowerPoints[PlayerPrefs.GetInt("getFirePowerIndex")]);
 				float LevelBarCurrentValue = UI_Manager.instance.firePowerBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount;
 				PlayerPrefs.SetInt("firePower",gamePlayScript.instance.fireHittingPower + 1);
 				gamePlayScript.instance.fireHittingPower = gamePlayScript.instance.fireHittingPower + 1;
@@ -214,7 +214,7 @@ public class LevelsManager: MonoBehaviour {
 
 			if(PlayerPrefs.GetInt("getFireSpeedIndex") != fireSpeedPoints.Count){
 				fireSpeedIndex = PlayerPrefs.GetInt("getFireSpeedIndex");
-				UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(fireSpeedPoints[PlayerPrefs.GetInt("getFireSpeedIndex")]).ToString();
+				UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(1).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Text>().text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(fireSpeedPoints[PlayerPrefs.GetInt("getFireSpeedIndex")]);
 				float LevelBarCurrentValue = UI_Manager.instance.fireSpeedBarGameObject.transform.GetChild(0).transform.gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount;
 				PlayerPrefs.SetInt("fireSpeedPower",gamePlayScript.instance.fireSpeedPower + 1);
 				gamePlayScript.instance.fireSpeedPower = gamePlayScript.instance.fireSpeedPower + 1;

@@ -289,7 +289,7 @@ public class ShowAdd : MonoBehaviour
             myScore += 100;
             PlayerPrefs.SetInt("myCurrentScore",myScore);
             gamePlayScript.instance.buyingParticles.Play();
-            gamePlayScript.instance.pointsText.text = (gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(PlayerPrefs.GetInt("myCurrentScore"))+"");
+            gamePlayScript.instance.pointsText.text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(PlayerPrefs.GetInt("myCurrentScore"));
             UI_Manager.instance.isWatchVideoForFreeCoins = false;
         }
         else if (UI_Manager.instance.isWatchVideoForDouble)
@@ -311,7 +311,7 @@ public class ShowAdd : MonoBehaviour
             }
             PlayerPrefs.SetInt("myCurrentScore", myScoreCurrent);
             gamePlayScript.instance.buyingParticles.Play();
-            gamePlayScript.instance.pointsText.text = (gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(myScoreCurrent) + "");
+            gamePlayScript.instance.pointsText.text = gamePlayScript.AbbrevationUtility.AbbreviateNumber_float(myScoreCurrent);
             UI_Manager.instance.isWatchVideoForDouble = false;
             UI_Manager.instance.gameScoreText.text = gamePlayScript.instance.pointsText.text;
         }

@@ -199,7 +199,7 @@ public class gamePlayScript : MonoBehaviour
                     {
                         //we have to make sure we grab as much of the number as we can
                         //so if we are abbreviating 1234 it needs to become 1.23K
-                        return (number / (float)pair.Key).ToString("0.00") + pair.Value;
+                        return (number / pair.Key).ToString("0.00") + pair.Value;
                     }
                     //for loop will automatically continue if we didnt have a match
                 }
