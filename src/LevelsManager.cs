@@ -140,7 +140,6 @@ public class LevelsManager: MonoBehaviour {
 	
 		float slowAmount = 0.005f;
 		for(float i = currentValue;i <= updatedValue;i += slowAmount){
-			string[] str = levelBarText.text.Split('%');
 			levelBar.fillAmount = i;
 			levelBarText.text = (levelBar.fillAmount*100).ToString("0") +" %";
 			yield return new WaitForSeconds(0.02f);
@@ -253,7 +252,6 @@ public class LevelsManager: MonoBehaviour {
 
 		float slowAmount = 0.005f;
 		for(float i = currentValue;i <= updatedValue;i += slowAmount){
-			string[] str = levelBarText.text.Split('%');
 			levelBar.fillAmount = i;
 			levelBarText.text = (levelBar.fillAmount*100).ToString("0")+" %";
 			yield return new WaitForSeconds(0.02f);
@@ -272,7 +270,6 @@ public class LevelsManager: MonoBehaviour {
 
 		float slowAmount = 0.005f;
 		for(float i = currentValue;i <= updatedValue;i += slowAmount){
-			string[] str = levelBarText.text.Split('%');
 			levelBar.fillAmount = i;
 			levelBarText.text = (levelBar.fillAmount*100).ToString("0") +" %";
 			yield return new WaitForSeconds(0.02f);

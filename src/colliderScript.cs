@@ -997,7 +997,6 @@ public class colliderScript : MonoBehaviour
     private void splitIntoTwoChilds(GameObject parentObj,GameObject bullet)
     {
         //Disable the balls colider 
-        GameObject numBullet = bullet;
         parentObj.GetComponent<CircleCollider2D>().enabled = false;
         parentObj.transform.parent.gameObject.GetComponent<CircleCollider2D>().enabled = false;
 
@@ -1076,7 +1075,7 @@ public class colliderScript : MonoBehaviour
 
             int value = int.Parse(gamePlayScript.AbbrevationUtility.AbbreviateNumber_string(parentObj.transform.GetChild(2).gameObject.GetComponent<Text>().text));
             Debug.Log("VALUE: " + value);
-            StartCoroutine(gamePlayScript.instance.increaseLevelBar(value,numBullet));
+            StartCoroutine(gamePlayScript.instance.increaseLevelBar(value,bullet));
 
             gamePlayScript.instance.splitFlag = true;
 

@@ -170,8 +170,7 @@ public class gamePlayScript : MonoBehaviour
     public Vector2 gameOverHomeBtnPosition;
 
     /// <summary>
-    /// Turns scores into short text for display and back again. Only the K form can be turned back
-    /// into a number.
+    /// Turns scores into short text for display and back again.
     /// </summary>
     public static class AbbrevationUtility
     {
@@ -209,8 +208,6 @@ public class gamePlayScript : MonoBehaviour
         }
         public static string AbbreviateNumber_string(string number)
         {
-
-            int myri;
             var abbrevation = abbrevations.FirstOrDefault(pair => number.Contains(pair.Value));
             if (abbrevation.Value != null)
             {
@@ -219,19 +216,16 @@ public class gamePlayScript : MonoBehaviour
                 string[] splitString = number.Split(abbrevation.Value[0]);
                 if ((float.Parse(splitString[0]) * abbrevation.Key) >= 1000)
                 {
-                    myri = Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key);
-                    return myri.ToString();
+                    return Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key).ToString();
                 }
                 else
                 {
-                    myri = Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key);
-                    return myri.ToString();
+                    return Convert.ToInt32(float.Parse(splitString[0]) * abbrevation.Key).ToString();
                 }
             }
             else
             {
-                myri = int.Parse(number);
-                return myri.ToString();
+                return int.Parse(number).ToString();
             }
         }
     }
